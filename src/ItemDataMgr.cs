@@ -17,7 +17,7 @@ namespace NCharts
         /// </summary>
         public Bitmap GetDataIcon(int id)
         {
-            Bitmap img = new Bitmap(@"..\data\image.png");
+            Bitmap img = new Bitmap(@"../data/image.png");
             return img;
         }
     }

@@ -165,6 +165,7 @@ namespace NCharts
 				return false;
 
 			this.m_curGraphicData = pTdata2;
+			m_gDrawerMgr.SetParams(pTdata2.SelectionFillColor, pTdata2.SelectionStrokeColor, Color.LightSlateGray, Color.AliceBlue, ShadowColor, 2);
 			this.m_sdHelperX.InitValueRange(pTdata2.DataDspRgnLL.X, pTdata2.DataDspRgnUR.X);
 			this.m_sdHelperY.InitValueRange(pTdata2.DataDspRgnLL.Y, pTdata2.DataDspRgnUR.Y);
 

@@ -317,8 +317,8 @@ namespace NCharts
         {
             base.OnMouseDown(e);
 
-            if (null != NotifyParentMouseMoveEvent)
-                NotifyParentMouseMoveEvent(this, new MouseEventArgs(e.Button, e.Clicks, this.Location.X + e.X, this.Location.Y + e.Y, e.Delta));
+            if (null != NotifyParentMouseDownEvent)
+                NotifyParentMouseDownEvent(this, new MouseEventArgs(e.Button, e.Clicks, this.Location.X + e.X, this.Location.Y + e.Y, e.Delta));
         }
         //鼠标事件
         protected override void OnMouseMove(MouseEventArgs e)

@@ -417,10 +417,10 @@ namespace NCharts
             else
             {
                 if (seqId < 0) seqId = 0;
-                // The list seems kept in reverse SeqId order here: positions before idx have the
-                // higher SeqIds and are each raised by one to make room.
-                int idx = m_subDataList.Count - seqId;
-                for (int i = 0; i < idx; ++i)
+                // The list is kept in ascending SeqId order: the new entry goes at position seqId
+                // and every entry from there on is raised by one to make room.
+                int idx = seqId;
+                for (int i = idx; i < m_subDataList.Count; ++i)
                 {
                     m_subDataList[i].SeqId += 1;
                 }

@@ -84,10 +84,7 @@ namespace NCharts
             bool bExt = false;
             if (null != ExternClickPropBtnMenuEvent)
             {
-                // The extern handler is called twice in a row with the same arguments, so any side
-                // effect it has happens twice.
                 bExt = ExternClickPropBtnMenuEvent(this, m_rClickCtrl, m_rClickArea, m_rClickBtn);
-                ExternClickPropBtnMenuEvent(this, m_rClickCtrl, m_rClickArea, m_rClickBtn);
                 // Removes delegates built from ClickPropBtnMenuHandler and UninstallEventHandler,
                 // neither of which is ever added, so nothing subscribed is removed.
                 UninstallEvent(sender, e);
