@@ -90,6 +90,11 @@ namespace NCharts.Tests
             return hx;
         }
 
+        public static Color PixelAt(Bitmap bmp, PointF p)
+        {
+            return bmp.GetPixel((int)p.X, (int)p.Y);
+        }
+
         public static bool Near(Color a, Color b, int tolerance = 60)
         {
             return Math.Abs(a.R - b.R) <= tolerance && Math.Abs(a.G - b.G) <= tolerance && Math.Abs(a.B - b.B) <= tolerance;

@@ -152,9 +152,9 @@ namespace NCharts.Tests
             ItemCtrlGraphics panel = Panel(data);
 
             Bitmap bmp = Paint(panel.ItemCanvas);
-            Assert.True(Near(bmp.GetPixel((int)Wnd(panel.ItemCanvas, data, 6, 1).X, (int)Wnd(panel.ItemCanvas, data, 6, 1).Y), Color.Blue));
-            Assert.True(Near(bmp.GetPixel((int)Wnd(panel.ItemCanvas, data, 18, 3).X, (int)Wnd(panel.ItemCanvas, data, 18, 3).Y), Color.Blue));
-            Assert.False(Near(bmp.GetPixel((int)Wnd(panel.ItemCanvas, data, 18, 6).X, (int)Wnd(panel.ItemCanvas, data, 18, 6).Y), Color.Blue));
+            Assert.True(Near(PixelAt(bmp, Wnd(panel.ItemCanvas, data, 6, 1)), Color.Blue));
+            Assert.True(Near(PixelAt(bmp, Wnd(panel.ItemCanvas, data, 18, 3)), Color.Blue));
+            Assert.False(Near(PixelAt(bmp, Wnd(panel.ItemCanvas, data, 18, 6)), Color.Blue));
         }
 
         [Fact]
@@ -224,7 +224,7 @@ namespace NCharts.Tests
 
             Bitmap bmp = Paint(panel.ItemCanvas);
             PointF mid = Wnd(panel.ItemCanvas, data, 12, 5);
-            Assert.True(Near(bmp.GetPixel((int)mid.X, (int)mid.Y), Color.Orange, 10));
+            Assert.True(Near(PixelAt(bmp, mid), Color.Orange, 10));
             // the scale stands at the plot's left edge, centred in height, first entry on top
             Rectangle scale = new Rectangle(data.BlankLeft, (int)mid.Y - 20, 16, 40);
             Assert.True(Count(bmp, scale, Color.Lime, 10) > 20);

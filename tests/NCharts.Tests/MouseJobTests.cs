@@ -37,11 +37,11 @@ namespace NCharts.Tests
             Mouse(canvas, "OnMouseMove", MouseButtons.None, p);
             Bitmap after = Paint(canvas);
 
-            Assert.True(Near(after.GetPixel((int)p.X, (int)p.Y), Color.Red));
+            Assert.True(Near(PixelAt(after, p), Color.Red));
             // the band is a light wash of the point's colour, a value unit either side
             PointF inBand = Wnd(canvas, data, 12.7f, 1), outBand = Wnd(canvas, data, 13.5f, 1);
-            Assert.NotEqual(before.GetPixel((int)inBand.X, (int)inBand.Y), after.GetPixel((int)inBand.X, (int)inBand.Y));
-            Assert.Equal(before.GetPixel((int)outBand.X, (int)outBand.Y), after.GetPixel((int)outBand.X, (int)outBand.Y));
+            Assert.NotEqual(PixelAt(before, inBand), PixelAt(after, inBand));
+            Assert.Equal(PixelAt(before, outBand), PixelAt(after, outBand));
             // the tip box stands above the point, framed in the point's colour
             Rectangle above = new Rectangle((int)p.X - 80, (int)p.Y - 60, 160, 48);
             Assert.Equal(0, Count(before, above, Color.Blue));
