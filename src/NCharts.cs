@@ -179,19 +179,21 @@ namespace NCharts
                     PointF[] tmpPtsShadow = new PointF[line.count];
                     Array.Copy(ptsShadow, line.idx, tmpPtsShadow, 0, line.count);
 
-                    // The pen starts in the shadow colour but is recoloured before drawing, so
-                    // these lines are drawn without a shadow.
+                    // The shadow copy is drawn first in the shadow colour, then the pen is
+                    // recoloured for the line itself.
                     using (Pen penStroke = new Pen(ShadowColor, StrokeWidth))
                     {
                         if (line.IsDash) penStroke.DashStyle = DashStyle.Dash;
                         if (line.IsCurved)
                         {
+                            g.DrawCurve(penStroke, tmpPtsShadow);
                             penStroke.Color = line.color;
                             penStroke.Width = line.lineWidth;
                             g.DrawCurve(penStroke, tmpPts);
                         }
                         else
                         {
+                            g.DrawLines(penStroke, tmpPtsShadow);
                             penStroke.Color = line.color;
                             penStroke.Width = line.lineWidth;
                             g.DrawLines(penStroke, tmpPts);
@@ -203,10 +205,12 @@ namespace NCharts
                     PointF a = tmpPts[mid], b = tmpPts[mid + 1];
                     PointF labelPos = new PointF((a.X + b.X) * 0.5F, (a.Y + b.Y) * 0.5F);
                     Color clrLabel = line.labelColor;
-                    // Absolute differences keep the angle between 0 and 90 degrees, so captions
-                    // are never drawn upside down but may tilt the opposite way to a falling
-                    // segment.
-                    float rot = (float)(Math.Atan2(Math.Abs(b.Y - a.Y), Math.Abs(b.X - a.X)) * 180 / Math.PI);
+                    // The caption lies along its segment; a segment running right to left is
+                    // taken the other way round, so the angle stays within -90 to 90 degrees and
+                    // the caption upright.
+                    float dx = b.X - a.X, dy = b.Y - a.Y;
+                    if (dx < 0) { dx = -dx; dy = -dy; }
+                    float rot = (float)(Math.Atan2(dy, dx) * 180 / Math.PI);
 
                     lsLabel.Add(new LabelToBeDraw(line.label, labelPos, rot, clrLabel, line.labelShadowed));
                 }
@@ -553,8 +557,9 @@ namespace NCharts
         }
         public static PropBtnMenuItem GetPickColorMenuItem(int idx, ExternClickPropBtnMenuHandler externMenuHandler)
         {
-            // Each call adds another handler and never removes one, so repeated calls make the
-            // handler fire more than once; Idx keeps only the last value.
+            // The handler is taken off before it is added, so asking again with the same handler
+            // leaves it subscribed once; Idx keeps only the last value.
+            propBtnPickColor.ExternClickPropBtnMenuEvent -= externMenuHandler;
             propBtnPickColor.ExternClickPropBtnMenuEvent += externMenuHandler;
             propBtnPickColor.Idx = idx;
             return propBtnPickColor;
@@ -587,6 +592,7 @@ namespace NCharts
         }
         public static PropBtnMenuItem GetHideMenuItem(int idx, ExternClickPropBtnMenuHandler externMenuHandler)
         {
+            propBtnHide.ExternClickPropBtnMenuEvent -= externMenuHandler;
             propBtnHide.ExternClickPropBtnMenuEvent += externMenuHandler;
             propBtnHide.Idx = idx;
             return propBtnHide;
@@ -625,6 +631,7 @@ namespace NCharts
         }
         public static PropBtnMenuItem GetDeleteMenuItem(int idx, ExternClickPropBtnMenuHandler externMenuHandler)
         {
+            propBtnDelete.ExternClickPropBtnMenuEvent -= externMenuHandler;
             propBtnDelete.ExternClickPropBtnMenuEvent += externMenuHandler;
             propBtnDelete.Idx = idx;
             return propBtnDelete;

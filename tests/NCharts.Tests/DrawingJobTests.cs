@@ -208,6 +208,59 @@ namespace NCharts.Tests
             Assert.True(Count(bmp, Around(Wnd(panel.ItemCanvas, data, 7, 8), 14), Color.Red) > 5);
         }
 
+        static LabeledLine Line(int idx, int count, Color color, bool curved)
+        {
+            LabeledLine line = new LabeledLine();
+            line.idx = idx; line.count = count; line.label = "CAPTION"; line.color = color; line.labelColor = Color.Red;
+            line.IsCurved = curved;
+            return line;
+        }
+
+        static ItemDataGraphics LabeledLinesChart(ItemDataSubGraphics s, params LabeledLine[] lines)
+        {
+            LabeledLinesInfo info = new LabeledLinesInfo();
+            info.LineInfoList = lines;
+            s.AdditionalInfo = info;
+            return Chart(s);
+        }
+
+        [Fact]
+        public void LabeledLinesDrawTheirShadowBelowAndRightOfTheLine()
+        {
+            ItemDataSubGraphics s = Series(EItemShowType.eLabeledLines, Color.Gray, 2, 3, 12, 3, 22, 3, 2, 7, 12, 7, 22, 7);
+            ItemDataGraphics data = LabeledLinesChart(s, Line(0, 3, Color.Blue, false), Line(3, 3, Color.Green, true));
+            ItemCtrlGraphics panel = Panel(data);
+
+            Bitmap bmp = Paint(panel.ItemCanvas);
+            foreach (float y in new float[] { 3, 7 })
+            {
+                PointF p = Wnd(panel.ItemCanvas, data, 17, y);
+                Color shadow = PixelAt(bmp, new PointF(p.X, p.Y + 2)), clear = PixelAt(bmp, new PointF(p.X, p.Y + 6));
+                Assert.True(shadow.GetBrightness() < clear.GetBrightness(), y.ToString());
+            }
+        }
+
+        [Fact]
+        public void LabeledLineCaptionsRiseAndFallWithTheirSegment()
+        {
+            // each line's middle segment, from x 8 to 16, carries the caption at x 12
+            ItemDataSubGraphics s = Series(EItemShowType.eLabeledLines, Color.Gray, 2, 1, 8, 1, 16, 4, 22, 4, 2, 9, 8, 9, 16, 6, 22, 6);
+            ItemDataGraphics data = LabeledLinesChart(s, Line(0, 4, Color.Blue, false), Line(4, 4, Color.Green, false));
+            ItemCtrlGraphics panel = Panel(data);
+
+            Bitmap bmp = Paint(panel.ItemCanvas);
+            foreach (float y in new float[] { 2.5f, 7.5f })
+            {
+                Point c = Point.Round(Wnd(panel.ItemCanvas, data, 12, y));
+                int upRight = Count(bmp, new Rectangle(c.X + 8, c.Y - 30, 30, 26), Color.Red);
+                int downRight = Count(bmp, new Rectangle(c.X + 8, c.Y + 4, 30, 26), Color.Red);
+                if (y < 5)
+                    Assert.True(upRight > 2 * downRight, "rising: " + upRight + " up, " + downRight + " down");
+                else
+                    Assert.True(downRight > 2 * upRight, "falling: " + upRight + " up, " + downRight + " down");
+            }
+        }
+
         [Fact]
         public void SplashFillFillsItsRegionAndDrawsTheColourScale()
         {

@@ -143,5 +143,31 @@ namespace NCharts.Tests
             Assert.Equal(2, calls);
             Assert.Equal(Color.Crimson, btn.SubData.Color);
         }
+
+        [Fact]
+        public void AskingForAMenuItemAgainWithTheSameHandlerRunsItOncePerClick()
+        {
+            ItemCtrlGraphics panel = ThreeSeriesPanel();
+            ItemPropBtn btn = Button(panel, 1);
+            int calls = 0;
+            ExternClickPropBtnMenuHandler handler = (item, ctrl, area, b) => { calls++; return true; };
+            foreach (var get in new System.Func<int, ExternClickPropBtnMenuHandler, PropBtnMenuItem>[] {
+                NPropBtnMenuItemProvider.GetPickColorMenuItem, NPropBtnMenuItemProvider.GetHideMenuItem, NPropBtnMenuItemProvider.GetDeleteMenuItem })
+            {
+                get(0, handler);
+                PropBtnMenuItem menuItem = get(0, handler);
+                try
+                {
+                    calls = 0;
+                    menuItem.PrepareMenuItem(panel, panel.ItemCtrPropArea, btn);
+                    menuItem.PerformClick();
+                    Assert.Equal(1, calls);
+                }
+                finally
+                {
+                    menuItem.ExternClickPropBtnMenuEvent -= handler;
+                }
+            }
+        }
     }
 }
