@@ -61,9 +61,8 @@ namespace NCharts
             // 清除画布数
             ClearItemData();
             // 重新设置数据
-            if (null != itemData && null != itemData.SubDataList && itemData.SubDataList.Count > 0)
+            if (null != itemData && null != itemData.SubDataList)
             {
-                // Data with no sub-items stays cleared instead of being set again.
                 SetItemData(itemData);
             }
         }

@@ -936,6 +936,7 @@ namespace NCharts
 				rect.Height = (int)this.TextRectW;
 				g.DrawString(m_curGraphicData.YTitle, fontYTitle, blackBrush, rect, sfXTitle);
 			}
+			sfXTitle.Dispose();
 
 			//-- Label/X
 			if ((m_curGraphicData.AxisXPos != ItemDataGraphics.EAxisXDspPos.eNone) && m_curGraphicData.ShowLabelX)
@@ -1010,6 +1011,7 @@ namespace NCharts
                                         g.RotateTransform(labelStr.angle);
                                         stringFormat.Alignment = StringAlignment.Near;
                                         g.DrawString(strShow, font, blackBrush, new RectangleF (0,0,rect.Width,rect.Height), stringFormat);        
+                                        stringFormat.Alignment = StringAlignment.Center;
                                         g.Transform = matOld;
                                     }else
                                     {
@@ -1049,6 +1051,7 @@ namespace NCharts
 								}
 							}
 						}
+						stringFormat.Dispose();
 					}
 				}
 			}
@@ -1088,6 +1091,7 @@ namespace NCharts
 							stringFormat.Alignment = StringAlignment.Center;
 							stringFormat.LineAlignment = StringAlignment.Center;
 							g.DrawString(hilight.label, font, blackBrush, rect, stringFormat);
+							stringFormat.Dispose();
 						}
 					}
 				}
@@ -1132,6 +1136,7 @@ namespace NCharts
 							}
 						}
 					}
+					stringFormat.Dispose();
 				}
 			}
 			//-- Y
@@ -1161,6 +1166,7 @@ namespace NCharts
 							stringFormat.Alignment = StringAlignment.Far;
 							stringFormat.LineAlignment = StringAlignment.Center;
 							g.DrawString(hilight.label, font, blackBrush, rect, stringFormat);
+							stringFormat.Dispose();
 						}
 					}
 				}
@@ -1209,6 +1215,7 @@ namespace NCharts
 				{
 					g.DrawString(strName, fName, namebrush, namerect, sf);
 				}
+				sf.Dispose();
 			}
         }
         //--绘制当前数据

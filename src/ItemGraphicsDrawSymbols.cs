@@ -108,6 +108,7 @@ namespace NCharts
                             sf.Alignment = StringAlignment.Center;
                             //绘制文字
                             g.DrawString(text.Text, f, brush, rect, sf);
+                            sf.Dispose();
                         }
                     }
                     break;
@@ -212,6 +213,7 @@ namespace NCharts
                             StringFormat sf = new StringFormat();
                             sf.Alignment = StringAlignment.Center;
                             g.DrawString("T", f, brush, graphRect, sf);
+                            sf.Dispose();
                         }
                     }
                     break;

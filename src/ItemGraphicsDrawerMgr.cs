@@ -18,7 +18,8 @@ namespace NCharts
         {
             foreach (var kvp in m_dictDrawer)
             {
-                kvp.Value.Init(selFill, selStroke, fill, stroke, shadowColor, strokeWidth);
+                if (null != kvp.Value)
+                    kvp.Value.Init(selFill, selStroke, fill, stroke, shadowColor, strokeWidth);
             }
         }
         public void Draw(EItemShowType e, Graphics g, ItemDataSubGraphics dataItem, PointF[] canvasPts, int canvasH, int selIdx)

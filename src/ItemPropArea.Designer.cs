@@ -191,8 +191,10 @@ namespace NCharts
                     btn.NotifyParentMouseUpEvent -= new BtnNotifyParentMouseHandler(OnBtnMouseUp);
                     btn.NotifyParentMouseMoveEvent -= new BtnNotifyParentMouseHandler(OnBtnMouseMove);
                     btn.NotifyParentRefreshSubData -= new BtnNotifyRefreshSubData(OnNotifyToRefreshSubData);
+                    btn.NotifyParentRClickEvent -= new BtnNotifyRClickHandler(OnBtnRClick);
                     m_propBtnsToolTip.RemoveAll();
                     Controls.Remove(btn);
+                    btn.Dispose();
                 }
                 m_propBtns.Clear();
                 m_propBtnsToolTip.RemoveAll();

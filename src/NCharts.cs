@@ -252,6 +252,7 @@ namespace NCharts
                     g.DrawString(label.text, fnt, brush, rect, strFmt);
                     g.Restore(nt);
                 }
+                strFmt.Dispose();
             }
         }
 
@@ -578,6 +579,7 @@ namespace NCharts
                 // opened with.
                 dlg.ShowDialog();
                 btn.SubData.Color = dlg.Color;
+                dlg.Dispose();
                 ctrl.ReLayout();
             }
         }

@@ -24,6 +24,7 @@ namespace NCharts
             {
                 g.FillRectangle(brush, 0, 0, ImageWidth, ImageHeight);
             }
+            g.Dispose();
             this.Image = bmp;
         }
     }

@@ -106,6 +106,7 @@ namespace NCharts
                 sf.Alignment = StringAlignment.Near;
                 sf.LineAlignment = StringAlignment.Center;
                 g.DrawString(e.Text, e.TextFont, brush, e.TextRectangle, sf);
+                sf.Dispose();
             }
         }
     }

@@ -53,8 +53,10 @@ namespace NCharts.Tests
             Assert.Equal(4, panel.ItemCtrPropArea.Controls.OfType<ItemPropBtn>().Count());
 
             data.ClearSubData();
-            Assert.Null(panel.ItemData);
+            Assert.Same(data, panel.ItemData);
             Assert.Empty(panel.ItemCtrPropArea.Controls.OfType<ItemPropBtn>());
+            data.AddSubData(Named("d"));
+            Assert.Single(panel.ItemCtrPropArea.Controls.OfType<ItemPropBtn>());
         }
 
         [Fact]

@@ -88,6 +88,10 @@ namespace NCharts.Tests
             Assert.NotEqual(bg, bmp.GetPixel((int)x12, wndBottom / 4));
             // legend: marker and name in the series colour at the top left
             Assert.True(Count(bmp, new Rectangle(0, 0, plotLeft, 25), Color.DarkOrange) > 10);
+            // a rotated label leaves the later ones centred on their tick
+            data.LabelX = new SLabel[] { new SLabel(0, "R", Color.Green, false, 0, 45), new SLabel(12, null, Color.Green) };
+            bmp = Paint(panel.ItemCanvas);
+            Assert.True(Count(bmp, new Rectangle((int)x12 - 20, wndBottom, 40, 14), Color.Green) > 5);
         }
 
         [Fact]
