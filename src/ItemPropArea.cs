@@ -29,7 +29,7 @@ namespace NCharts
 
         bool m_bMinimized = false;
         //记录被拖动的按钮
-        ItemPropBtn m_bDraggingBtn = null;
+        ItemPropBtn m_draggingBtn = null;
 
         protected override void Dispose(bool disposing)
         {
@@ -235,9 +235,8 @@ namespace NCharts
             else//属性区域被最化
             {
                 m_TitleLabel.Size = Size;
-                int iS = Width - (m_propBtns.Count + m_sysBtns.Count) * (ItemPropBtn.PropBtnFixedWidth + 4);
                 float x = 0;
-                float y = (float)(Height * 0.5f - (int)(m_TitleLabel.Height * 0.5f));
+                float y = Height * 0.5f - (int)(m_TitleLabel.Height * 0.5f);
                 m_TitleLabel.Visible = true;
                 m_TitleLabel.Location = new Point((int)x, (int)y);
                 int offsetX = 2;
@@ -366,11 +365,11 @@ namespace NCharts
         //属性按钮鼠标抬起事件
         private void OnBtnMouseUp(ItemPropBtn propBtn, MouseEventArgs e)
         {
-            if (null != m_bDraggingBtn)
+            if (null != m_draggingBtn)
             {
-                m_bDraggingBtn.IsDragging = false;
-                m_bDraggingBtn.Invalidate();
-                m_bDraggingBtn = null;
+                m_draggingBtn.IsDragging = false;
+                m_draggingBtn.Invalidate();
+                m_draggingBtn = null;
             }
         }
         //属性按钮鼠标移动事件
@@ -380,12 +379,12 @@ namespace NCharts
             {
                 if (m_propBtns.Count > 1)
                 {
-                    if (null == m_bDraggingBtn)
+                    if (null == m_draggingBtn)
                     {
-                        m_bDraggingBtn = GetMouseOnPropBtn(new Point(e.X, e.Y));
-                        if (null == m_bDraggingBtn)
+                        m_draggingBtn = GetMouseOnPropBtn(new Point(e.X, e.Y));
+                        if (null == m_draggingBtn)
                             return;
-                        m_bDraggingBtn.IsDragging = true;
+                        m_draggingBtn.IsDragging = true;
                     }
                     List<ItemSubDataBase> subDataLst = new List<ItemSubDataBase>();
                     foreach (ItemPropBtn btn in m_propBtns)
@@ -393,22 +392,22 @@ namespace NCharts
                         subDataLst.Add(btn.SubData);
                     }
                     {
-                        ItemPropBtn preBtn = GetPropBtnBySeqId(m_bDraggingBtn.SeqId + 1);            //我处于下一个序号的按钮的前面
-                        ItemPropBtn nextBtn = GetPropBtnBySeqId(m_bDraggingBtn.SeqId - 1);           //我处于前一个序号的按钮的后面
-                        int bDir = 0;
+                        ItemPropBtn preBtn = GetPropBtnBySeqId(m_draggingBtn.SeqId + 1);            //我处于下一个序号的按钮的前面
+                        ItemPropBtn nextBtn = GetPropBtnBySeqId(m_draggingBtn.SeqId - 1);           //我处于前一个序号的按钮的后面
+                        int dir = 0;
                         if (BMinimized)
                         {
                             if (null != preBtn)
                             {
                                 int preBtnPt = preBtn.Location.X + (int)(ItemPropBtn.PropBtnFixedWidth * 0.5f);
                                 if (e.X < preBtnPt)
-                                    bDir = -1;
+                                    dir = -1;
                             }
                             if (null != nextBtn)
                             {
                                 int nextBtnPt = nextBtn.Location.X + (int)(ItemPropBtn.PropBtnFixedWidth * 0.5f);
                                 if (e.X > nextBtnPt)
-                                    bDir = 1;
+                                    dir = 1;
                             }
                         }
                         else
@@ -417,20 +416,20 @@ namespace NCharts
                             {
                                 int preBtnPt = preBtn.Location.Y + (int)(ItemPropBtn.PropBtnFixedHeight * 0.5f);
                                 if (e.Y < preBtnPt)
-                                    bDir = -1;
+                                    dir = -1;
                             }
                             if (null != nextBtn)
                             {
                                 int nextBtnPt = nextBtn.Location.Y + (int)(ItemPropBtn.PropBtnFixedHeight * 0.5f);
                                 if (e.Y > nextBtnPt)
-                                    bDir = 1;
+                                    dir = 1;
                             }
                         }
 
-                        if (0 != bDir)
+                        if (0 != dir)
                         {
-                            int idx = subDataLst.Count - 1 - (m_bDraggingBtn.SeqId - bDir);       //目标序号
-                            ItemSubDataBase itemSubData = m_bDraggingBtn.SubData;
+                            int idx = subDataLst.Count - 1 - (m_draggingBtn.SeqId - dir);       //目标序号
+                            ItemSubDataBase itemSubData = m_draggingBtn.SubData;
                             subDataLst.Remove(itemSubData);
                             subDataLst.Insert(idx, itemSubData);
 
@@ -440,10 +439,10 @@ namespace NCharts
                             }
                         }
                     }
-                    m_bDraggingBtn.Invalidate();
+                    m_draggingBtn.Invalidate();
                 }
             }
-            if (null == m_bDraggingBtn && null != NotifyParentMouseMoveEvent)
+            if (null == m_draggingBtn && null != NotifyParentMouseMoveEvent)
                 NotifyParentMouseMoveEvent(this, new MouseEventArgs(e.Button, e.Clicks, this.Location.X + e.X, this.Location.Y + e.Y, e.Delta));
         }
         //属性按钮鼠标右键点击事件
