@@ -18,18 +18,7 @@ namespace NCharts
 		private bool m_bMBtnDown = false;
 		private bool m_bRBtnDown = false;
 
-		private DraggingDataPtTo m_draggingDataPtTo;
-		public event DraggingDataPtTo DraggingDataPtToEvent
-		{
-			add
-			{
-				m_draggingDataPtTo = (DraggingDataPtTo) System.Delegate.Combine(m_draggingDataPtTo, value);
-			}
-			remove
-			{
-				m_draggingDataPtTo = (DraggingDataPtTo) System.Delegate.Remove(m_draggingDataPtTo, value);
-			}
-		}
+		public event DraggingDataPtTo DraggingDataPtToEvent;
 		private int selectedItemIdx = -1;
 		private int selectedDataIdx = -1;
 
@@ -160,14 +149,14 @@ namespace NCharts
 		}
 		private bool InitWithData(ItemDataBase data)
 		{
-			ItemDataGraphics pTdata2 = data as ItemDataGraphics;
-			if(null == pTdata2)
+			ItemDataGraphics graphicData = data as ItemDataGraphics;
+			if(null == graphicData)
 				return false;
 
-			this.m_curGraphicData = pTdata2;
-			m_gDrawerMgr.SetParams(pTdata2.SelectionFillColor, pTdata2.SelectionStrokeColor, Color.LightSlateGray, Color.AliceBlue, ShadowColor, 2);
-			this.m_sdHelperX.InitValueRange(pTdata2.DataDspRgnLL.X, pTdata2.DataDspRgnUR.X);
-			this.m_sdHelperY.InitValueRange(pTdata2.DataDspRgnLL.Y, pTdata2.DataDspRgnUR.Y);
+			this.m_curGraphicData = graphicData;
+			m_gDrawerMgr.SetParams(graphicData.SelectionFillColor, graphicData.SelectionStrokeColor, Color.LightSlateGray, Color.AliceBlue, ShadowColor, 2);
+			this.m_sdHelperX.InitValueRange(graphicData.DataDspRgnLL.X, graphicData.DataDspRgnUR.X);
+			this.m_sdHelperY.InitValueRange(graphicData.DataDspRgnLL.Y, graphicData.DataDspRgnUR.Y);
 
 			return true;
 		}
@@ -179,11 +168,11 @@ namespace NCharts
 				return null;
 
 			List<ItemDataSubGraphics> lstResult = new List<ItemDataSubGraphics>();
-			foreach(ItemSubDataBase pTbase in this.m_curGraphicData.SubDataList)
+			foreach(ItemSubDataBase subData in this.m_curGraphicData.SubDataList)
 			{
-				ItemDataSubGraphics pTg = pTbase as ItemDataSubGraphics;
-				if (null != pTg)
-					lstResult.Add(pTg);
+				ItemDataSubGraphics subGraphics = subData as ItemDataSubGraphics;
+				if (null != subGraphics)
+					lstResult.Add(subGraphics);
 			}
 			return lstResult;
 		}
@@ -203,7 +192,7 @@ namespace NCharts
 				this.m_StPt.Y = e.Y;
 				this.m_bLBtnDown = true;
 				Point ptWnd = new Point(e.X, e.Y);
-				bool bSelected = this.SelectPoint(ptWnd, ref this.selectedItemIdx, ref this.selectedDataIdx);
+				this.SelectPoint(ptWnd, ref this.selectedItemIdx, ref this.selectedDataIdx);
 			}
 			else if(MouseButtons.Middle == e.Button)
 			{
@@ -263,7 +252,6 @@ namespace NCharts
 						{
 							if (selectedDataIdx >= 0 && selectedDataIdx < curSubData.GetDataCount())
 							{
-								Point ptWnd = new Point(e.X, e.Y);
 								// Series may start later or earlier than the canvas, so every X
 								// conversion adds or removes this hour offset.
 								TimeSpan tsDValue = curSubData.StDateTime - m_curGraphicData.StDateTime;
@@ -311,9 +299,9 @@ namespace NCharts
 								// The handler receives the point's current value and the proposed
 								// one; this control never writes the new value itself, so the data
 								// only changes if a handler applies it.
-								if (null != this.m_draggingDataPtTo)
+								if (null != this.DraggingDataPtToEvent)
 								{
-									this.m_draggingDataPtTo(curSubData, selectedDataIdx, curSubData.GetValue(selectedDataIdx), pfTemp);
+									this.DraggingDataPtToEvent(curSubData, selectedDataIdx, curSubData.GetValue(selectedDataIdx), pfTemp);
 								}
 							}
 							// Repaints even when the index check above fails, as long as the
@@ -358,7 +346,7 @@ namespace NCharts
 				int itemIdxO = this.selectedItemIdx;
 				int ptIdxO = this.selectedDataIdx;
 				Point ptWnd = new Point(e.X, e.Y);
-				bool bSelected = this.SelectPoint(ptWnd, ref this.selectedItemIdx, ref this.selectedDataIdx);
+				this.SelectPoint(ptWnd, ref this.selectedItemIdx, ref this.selectedDataIdx);
 				if (this.selectedItemIdx != itemIdxO || this.selectedDataIdx != ptIdxO)
 					bInvalidate = true;
 			}
@@ -568,8 +556,6 @@ namespace NCharts
 				return null;
 			TimeSpan tsDValue = curItem.StDateTime - canvasStDT;
 			float fdValueX = (float)tsDValue.TotalHours;
-			float wYMin = sdY.GetWndMin();
-			float wYMax = sdY.GetWndMax();
 			float fCSY = sdY.GetCanvasSize();
 			List<ItemDataPt> lstValuePts = new List<ItemDataPt>();
 			foreach (ItemDataPt pt in ptArray)
@@ -664,8 +650,6 @@ namespace NCharts
             if (0 == pLabel.Length)
                 return null;
 
-            // dateFormat is never used; labels show only the hour of day.
-            string dateFormat = "MMddHH";
             string[] pOut = new string[pLabel.Length];
             DateTime stDt = new DateTime();
             for (int i = 0; i < pLabel.Length; i++)
@@ -689,13 +673,13 @@ namespace NCharts
 
 			// The bitmap covers the whole canvas plus margins, so it can be much larger than the
 			// control when zoomed in.
-			float iW = m_sdHelperX.GetCanvasSize() + m_curGraphicData.BlankLeft + m_curGraphicData.BlankRight;
+			float fW = m_sdHelperX.GetCanvasSize() + m_curGraphicData.BlankLeft + m_curGraphicData.BlankRight;
 			// Without an X axis one extra pixel is added instead of the axis height.
-			float iH = m_sdHelperY.GetCanvasSize() + ((m_curGraphicData.AxisXPos == ItemDataGraphics.EAxisXDspPos.eNone) ? 1 : m_curGraphicData.AxisXHeight);
+			float fH = m_sdHelperY.GetCanvasSize() + ((m_curGraphicData.AxisXPos == ItemDataGraphics.EAxisXDspPos.eNone) ? 1 : m_curGraphicData.AxisXHeight);
 			// Skips drawing when the bitmap would be 2 pixels or less on a side.
-			if (iW > 2 && iH > 2)
+			if (fW > 2 && fH > 2)
 			{
-				using (Bitmap pBmp = new Bitmap((int)iW, (int)iH))
+				using (Bitmap pBmp = new Bitmap((int)fW, (int)fH))
 				using (Graphics gX = Graphics.FromImage(pBmp))
 				{
 					gX.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
@@ -726,13 +710,13 @@ namespace NCharts
 		}
 		void DrawGrid(Graphics g, Color gridColor)
 		{
-			float[] pCanvasLableX = GetCanvasLabelX();
-			float[] pCanvasLableY = GetCanvasLabelY();
+			float[] pCanvasLabelX = GetCanvasLabelX();
+			float[] pCanvasLabelY = GetCanvasLabelY();
 
 			// The grid is drawn only when both X and Y labels exist.
-			if (null == pCanvasLableX || null == pCanvasLableY)
+			if (null == pCanvasLabelX || null == pCanvasLabelY)
 				return;
-			if (0 == pCanvasLableX.Length || 0 == pCanvasLableY.Length)
+			if (0 == pCanvasLabelX.Length || 0 == pCanvasLabelY.Length)
 				return;
 
 			float fW = m_sdHelperX.GetCanvasSize();
@@ -741,9 +725,9 @@ namespace NCharts
 			{
 				PointF pt1 = new PointF();
 				PointF pt2 = new PointF();
-				for (int i = 0; i < pCanvasLableX.Length; i++)
+				for (int i = 0; i < pCanvasLabelX.Length; i++)
 				{
-					pt1.X = pCanvasLableX[i];
+					pt1.X = pCanvasLabelX[i];
 					pt1.Y = 0;
 					pt2.X = pt1.X;
 					pt2.Y = fH;
@@ -751,12 +735,12 @@ namespace NCharts
 				}
 				PointF pt3 = new PointF();
 				PointF pt4 = new PointF();
-				for (int i = 0; i < pCanvasLableY.Length; i++)
+				for (int i = 0; i < pCanvasLabelY.Length; i++)
 				{
 					pt3.X = 0;
-					pt3.Y = pCanvasLableY[i];
+					pt3.Y = pCanvasLabelY[i];
 					pt4.X = fW;
-					pt4.Y = pCanvasLableY[i];
+					pt4.Y = pCanvasLabelY[i];
 					g.DrawLine(pen, pt3, pt4);
 				}
 			}
@@ -766,14 +750,14 @@ namespace NCharts
 			float fW = m_sdHelperX.GetCanvasSize();
 			float fH = m_sdHelperY.GetCanvasSize();
 
-			SHighLightLine[] pLablesX = this.m_curGraphicData.HighLightLabelX;
-			if (null != pLablesX )
+			SHighLightLine[] pLabelsX = this.m_curGraphicData.HighLightLabelX;
+			if (null != pLabelsX )
 			{
-				// pXs has one entry per element of pLablesX, so the indexes line up.
+				// pXs has one entry per element of pLabelsX, so the indexes line up.
 				float[] pXs = GetCanvasHighLightX();
-				for (int i = 0; i < pLablesX.Length; i++)
+				for (int i = 0; i < pLabelsX.Length; i++)
 				{
-					SHighLightLine valueX = pLablesX[i];
+					SHighLightLine valueX = pLabelsX[i];
 					using (Pen pen = new Pen(valueX.color, valueX.width))
 					{
 						pen.DashStyle = valueX.dashStyle;
@@ -784,13 +768,13 @@ namespace NCharts
 				}
 			}
 
-			SHighLightLine[] pLablesY = this.m_curGraphicData.HighLightLabelY;
-			if (null != pLablesY)
+			SHighLightLine[] pLabelsY = this.m_curGraphicData.HighLightLabelY;
+			if (null != pLabelsY)
 			{
 				float[] pYs = GetCanvasHighLightY();
-				for (int i = 0; i < pLablesY.Length; i++)
+				for (int i = 0; i < pLabelsY.Length; i++)
 				{
-					SHighLightLine valueY = pLablesY[i];
+					SHighLightLine valueY = pLabelsY[i];
 					using (Pen pen = new Pen(valueY.color, valueY.width))
 					{
 						pen.DashStyle = valueY.dashStyle;
@@ -850,7 +834,7 @@ namespace NCharts
                     float ptx = this.m_sdHelperX.GetValue2Canvas(ptSel.pt.X + (float)tsDValue.TotalHours);
                     // The band is centred on the selected point and covers the full canvas height.
                     Rectangle rtSpace = new Rectangle((int)(ptx - wW / 2), 0, (int)(wW), (int)this.m_sdHelperY.GetCanvasSize());
-                    Color clrSpace = Color.FromArgb (32, (int)ptSel.color.R, (int)ptSel.color.G, (int)ptSel.color.B);
+                    Color clrSpace = Color.FromArgb (32, ptSel.color.R, ptSel.color.G, ptSel.color.B);
                     using (SolidBrush pBrush = new SolidBrush(clrSpace))
                     {
                         g.FillRectangle(pBrush, rtSpace);
@@ -887,7 +871,7 @@ namespace NCharts
 
 			//--
 			Rectangle actualWndRect = new Rectangle((int)m_sdHelperX.GetWndMinInCanvas(),(int)m_sdHelperY.GetWndMinInCanvas(),(int)(m_sdHelperX.GetWndMaxInCanvas() - m_sdHelperX.GetWndMinInCanvas()),(int)(m_sdHelperY.GetWndMaxInCanvas() - m_sdHelperY.GetWndMinInCanvas()));
-			using (Pen pen = new Pen(Color.FromArgb(200, (0), 0, 200)))
+			using (Pen pen = new Pen(Color.FromArgb(200, 0, 0, 200)))
 			{
 				g.DrawRectangle(pen, actualWndRect);
 			}
@@ -951,7 +935,7 @@ namespace NCharts
 					{
 						fFontSize = 8;
 						fTextRectHeight = fFontSize + 5;
-						clrFont = Color.FromArgb(200, (20), 20, 20);
+						clrFont = Color.FromArgb(200, 20, 20, 20);
 
 						StringFormat stringFormat = new StringFormat();
 						stringFormat.Alignment = StringAlignment.Center;
@@ -996,18 +980,18 @@ namespace NCharts
                                         // The transform is saved and restored so rotation does not
                                         // affect later drawing.
                                         System.Drawing.Drawing2D.Matrix matOld = g.Transform;
-                                        float trPoxX = pTextCanvasPosX[i] + (float)fTextRectHeight / 2;
-                                        float trPoxY = 0;
+                                        float trPosX = pTextCanvasPosX[i] + fTextRectHeight / 2;
+                                        float trPosY = 0;
 
                                         if (m_curGraphicData.AxisXPos == ItemDataGraphics.EAxisXDspPos.eTop)
                                         {
-                                            trPoxY = m_sdHelperY.GetWndMinInCanvas() - this.XLabelYOffset;
+                                            trPosY = m_sdHelperY.GetWndMinInCanvas() - this.XLabelYOffset;
                                         }
                                         else if (m_curGraphicData.AxisXPos == ItemDataGraphics.EAxisXDspPos.eBottom)
                                         {
-                                            trPoxY = m_sdHelperY.GetWndMaxInCanvas() + this.XLabelYOffset;
+                                            trPosY = m_sdHelperY.GetWndMaxInCanvas() + this.XLabelYOffset;
                                         }
-                                        g.TranslateTransform(trPoxX, trPoxY);
+                                        g.TranslateTransform(trPosX, trPosY);
                                         g.RotateTransform(labelStr.angle);
                                         stringFormat.Alignment = StringAlignment.Near;
                                         g.DrawString(strShow, font, blackBrush, new RectangleF (0,0,rect.Width,rect.Height), stringFormat);        
@@ -1105,7 +1089,7 @@ namespace NCharts
 				{
 					fFontSize = 8;
 					fTextRectHeight = fFontSize + 5;
-					clrFont = Color.FromArgb(200, (20), 20, 20);
+					clrFont = Color.FromArgb(200, 20, 20, 20);
 
 					StringFormat stringFormat = new StringFormat();
 					stringFormat.Alignment = StringAlignment.Far;
@@ -1179,7 +1163,6 @@ namespace NCharts
 			if((null == lstGdata)||(0 == lstGdata.Count))
 				return ;
 
-			float wHeight = m_sdHelperY.GetWndSize() + m_sdHelperY.GetWndMin();
 			Rectangle rect = new Rectangle();
 			rect.X = 0;
 			rect.Y = 0;
@@ -1199,9 +1182,9 @@ namespace NCharts
 				rect.Y = ptSt.Y;
 				m_gDrawerMgr.DrawLegend(curItem.ShowType, g, curItem, rect, ref ptSt);
 
-				float fTexWidth = 8;
+				float fFontSize = 8;
 				Color clrName = (curItem.Visible ? curItem.Color : PresetColors.InVisibleColor);
-				string strName = curItem.Visible ? curItem.Name : (curItem.Name);
+				string strName = curItem.Name;
 				Rectangle namerect = new Rectangle();
 				namerect.X = rect.X + LegendStRect.Right;
 				namerect.Y = rect.Y;
@@ -1210,7 +1193,7 @@ namespace NCharts
 				StringFormat sf = new StringFormat();
 				sf.Alignment = StringAlignment.Near;
 				sf.LineAlignment = StringAlignment.Center;
-				using (Font fName = new Font("Arial", fTexWidth))
+				using (Font fName = new Font("Arial", fFontSize))
 				using (SolidBrush namebrush = new SolidBrush(clrName))
 				{
 					g.DrawString(strName, fName, namebrush, namerect, sf);
@@ -1243,9 +1226,9 @@ namespace NCharts
                     // The tip time uses the series' own start plus the point's hours.
                     DateTime pDT = curSubData.StDateTime.AddHours(ptValue.X);
 					// 有的数据要求精确到分，故加一个开关
-					string s23 = (m_curGraphicData.TipShowMins) ? "yyyy-MM-dd HH:mm " : "yyyy-MM-dd HH时 ";
-                    string s30 = ptValue.Y.ToString("F1");
-                    string strShow = pDT.ToString(s23) + "[ " + s30 + curSubData.UnitName + " ]";
+					string timeFormat = (m_curGraphicData.TipShowMins) ? "yyyy-MM-dd HH:mm " : "yyyy-MM-dd HH时 ";
+                    string valueStr = ptValue.Y.ToString("F1");
+                    string strShow = pDT.ToString(timeFormat) + "[ " + valueStr + curSubData.UnitName + " ]";
                     DrawTip(g, ptSel.tipTitle == null ? curSubData.Name : ptSel.tipTitle, strShow, ptSel.color, Color.Black, ptOnCanvas);
                 }
             }
@@ -1257,11 +1240,9 @@ namespace NCharts
             {
                 using (Font font = new Font("Arial", 8, FontStyle.Bold))
                 {
-                    SizeF titleSize = new SizeF();
-                    titleSize = g.MeasureString(title, font);
+                    SizeF titleSize = g.MeasureString(title, font);
 
-                    SizeF contentSize = new SizeF();
-                    contentSize = g.MeasureString(content, font);
+                    SizeF contentSize = g.MeasureString(content, font);
 
                     float tipSpace = 10f;
                     float tipBorder = 3f;
