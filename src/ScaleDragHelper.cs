@@ -135,8 +135,6 @@ namespace NCharts
         public bool IsValueInCanvas(float f)
         {
             float valueToCanvasLeft = GetValue2Canvas(f);
-            float minCanvasLeft = GetWndMinInCanvas();
-            float maxCanvasLeft = GetWndMaxInCanvas();
             if ((valueToCanvasLeft >= GetWndMinInCanvas() && valueToCanvasLeft <= GetWndMaxInCanvas()))
                 return true;
             else return false;
@@ -168,16 +166,14 @@ namespace NCharts
             //比例
             if (GetValueRange() < 0.0001f)  //保护
                 return 0;
-            float fScale = (float)(GetCanvasSize() / GetValueRange());
+            float fRatio = GetCanvasSize() / GetValueRange();
             // Example: values 0..10, window 100, scale 2 → 20 px per unit, so value 3 → canvas 60.
-            float rt = (float)((f - fValueMin) * fScale);
-            return rt;
+            return (f - fValueMin) * fRatio;
         }
         //数值转到窗口
         public float GetValue2Wnd(float f)
         {
-            float rt = (float)GetCanvas2Wnd(GetValue2Canvas(f));
-            return rt;
+            return GetCanvas2Wnd(GetValue2Canvas(f));
         }
         //画布转到窗口
         public float GetCanvas2Wnd(float f)
@@ -193,8 +189,7 @@ namespace NCharts
         //窗口转到数值
         public float GetWnd2Value(float f)
         {
-            float rt = (float)GetCanvas2Value(GetWnd2Canvas(f));
-            return rt;
+            return GetCanvas2Value(GetWnd2Canvas(f));
         }
         //画布转到数值
         public float GetCanvas2Value(float f)
@@ -203,9 +198,8 @@ namespace NCharts
             // zero.
             if (GetCanvasSize() < 0.0001f)
                 return 0;
-            float fScale = (float)(GetValueRange() / GetCanvasSize());
-            float rt = (float)(f * fScale + fValueMin);
-            return rt;
+            float fRatio = GetValueRange() / GetCanvasSize();
+            return f * fRatio + fValueMin;
         }
         #endregion
     }
