@@ -19,14 +19,14 @@ namespace NCharts
             for (int i = 0; i < canvasPts.Length; ++i)
             {
                 ItemDataPt ptD = dataPts[i];
-                EItemPointType szEType = ptD.shape;
-                int szSize = ptD.size;
-                Color szColor = ptD.color;
+                EItemPointType shapeType = ptD.shape;
+                int size = ptD.size;
+                Color color = ptD.color;
                 // The selected point is drawn with the selection fill and a stroke; others use
                 // their own colour with no stroke.
-                Color fillColor = (selIdx == i ? SelectionFillColor : szColor);
-                bool bStroke = (selIdx == i ? true : false);
-                DrawingFuncs.DrawPt(g, szEType, canvasPts[i], szSize, fillColor, bStroke, SelectionStrokeColor, StrokeWidth);
+                Color fillColor = (selIdx == i ? SelectionFillColor : color);
+                bool bStroke = (selIdx == i);
+                DrawingFuncs.DrawPt(g, shapeType, canvasPts[i], size, fillColor, bStroke, SelectionStrokeColor, StrokeWidth);
 
             }
         }
@@ -56,30 +56,30 @@ namespace NCharts
             }
             // Centre is shifted up 2 px; the marker size leaves a 4 px margin inside half the
             // legend height.
-            PointF CenterPt = new PointF(graphRect.X + (int)(graphRect.Width * 0.5f),
+            PointF centerPt = new PointF(graphRect.X + (int)(graphRect.Width * 0.5f),
                 graphRect.Y + (int)(graphRect.Height * 0.5f) - 2);
-            int Size = (int)(graphRect.Height * 0.5f) - 4;
+            int size = (int)(graphRect.Height * 0.5f) - 4;
 
-            Color ShowColor = curItem.Visible ? curItem.Color : PresetColors.InVisibleColor;
+            Color showColor = curItem.Visible ? curItem.Color : PresetColors.InVisibleColor;
             // Fill is the stroke colour at alpha 128, so hidden items appear in the invisible
             // colour, half transparent.
-            Color FillColor = System.Drawing.Color.FromArgb(128, ShowColor.R, ShowColor.G, ShowColor.B);
-            int StrokeWidth = 1;
+            Color fillColor = System.Drawing.Color.FromArgb(128, showColor.R, showColor.G, showColor.B);
+            int strokeWidth = 1;
 
             // Shapes without a case draw no marker, but the next position is still advanced.
             switch (pt.shape)
             {
                 case EItemPointType.eRect:
-                    DrawingFuncs.DrawPtFilledRect(g, CenterPt, Size, ShowColor, true, FillColor, StrokeWidth);
+                    DrawingFuncs.DrawPtFilledRect(g, centerPt, size, showColor, true, fillColor, strokeWidth);
                     break;
                 case EItemPointType.eCycle:
-                    DrawingFuncs.DrawPtFilledCycle(g, CenterPt, Size, ShowColor, true, FillColor, StrokeWidth);
+                    DrawingFuncs.DrawPtFilledCycle(g, centerPt, size, showColor, true, fillColor, strokeWidth);
                     break;
                 case EItemPointType.eTriangle:
-                    DrawingFuncs.DrawPtFilledTriangle(g, CenterPt, Size, ShowColor, true, FillColor, StrokeWidth);
+                    DrawingFuncs.DrawPtFilledTriangle(g, centerPt, size, showColor, true, fillColor, strokeWidth);
                     break;
                 case EItemPointType.eDiamond:
-                    DrawingFuncs.DrawPtFilledDiamond(g, CenterPt, Size, ShowColor, true, FillColor, StrokeWidth);
+                    DrawingFuncs.DrawPtFilledDiamond(g, centerPt, size, showColor, true, fillColor, strokeWidth);
                     break;
             }
             // Legend entries stack vertically: the next one starts directly below this rectangle.

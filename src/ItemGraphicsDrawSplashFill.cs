@@ -37,7 +37,7 @@ namespace NCharts
                 SplashFill sf = sfList[i];
                 // A run of fewer than two points can't form a polygon, so it is skipped rather
                 // than passed to FillPolygon.
-                if (sf.count < 2) // сменьшее вполне встречается
+                if (sf.count < 2)
                     continue;
 
                 PointF[] pts = new PointF[sf.count];

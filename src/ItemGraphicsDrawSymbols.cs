@@ -33,10 +33,6 @@ namespace NCharts
             {
                 // 获取原始的数据
                 ItemDataPt item = dataPt[i];
-                // 形状信息
-                EItemPointType shape = item.shape;
-                // 尺寸信息
-                int size = item.size;
                 // 填充颜色
                 Color fillColor = item.color;
                 // 获取符号
@@ -68,10 +64,10 @@ namespace NCharts
                     //风
                         
                     case ESymbolType.eWind:
-                        SymbolWind sw1 = sb as SymbolWind;
-                        if (null != sw1)
+                        SymbolWind wind = sb as SymbolWind;
+                        if (null != wind)
                         {
-                        surface.DrawWindXY(g, canvasPt, sw1.Speed, sw1.Angle, sw1.Lb, fillColor, sb.Stroke,0);
+                        surface.DrawWindXY(g, canvasPt, wind.Speed, wind.Angle, wind.Lb, fillColor, sb.Stroke,0);
                         }
                         break;
                     //风杆
@@ -140,11 +136,11 @@ namespace NCharts
 
             //符号
             SymbolBase sb;
-            SymbolWeather sw=new SymbolWeather();
-            sw.Id = 8;
+            SymbolWeather fallback=new SymbolWeather();
+            fallback.Id = 8;
            // A weather symbol stands in when the group has no points, so the switch always has a
            // symbol.
-           sb=sw;
+           sb=fallback;
 
             if (null != curItem.DataPoints)
             {
@@ -166,8 +162,8 @@ namespace NCharts
             {
                         // 天气
                     case ESymbolType.eWeather:
-                        SymbolWeather sw1 = sb as SymbolWeather;
-                        if (null != sw1)
+                        SymbolWeather weather = sb as SymbolWeather;
+                        if (null != weather)
                         {
                         // The legend draws a fixed sample glyph, not the point's own id, so all
                         // groups of one kind look alike.
@@ -186,8 +182,8 @@ namespace NCharts
                     //风
                         
                     case ESymbolType.eWind:
-                        SymbolWind sw2 = sb as SymbolWind;
-                        if (null != sw2)
+                        SymbolWind wind = sb as SymbolWind;
+                        if (null != wind)
                         {
                         // Wind samples sit near the bottom of the legend cell, 3 pixels up, to
                         // leave room for the shaft.

@@ -231,26 +231,26 @@ namespace NCharts
                 using (Font fnt = new Font("Arial", height))
                 using (SolidBrush brush = new SolidBrush(Color.DimGray))
                 {
-                    GraphicsState nt = null;
+                    GraphicsState state = null;
                     // The shadow is the same text in dim grey, one pixel down and right, drawn
                     // before the caption.
                     if (label.bShadowed)
                     {
-                        nt = g.Save();
+                        state = g.Save();
                         g.TranslateTransform(label.pos.X + 1, label.pos.Y + 1);
                         g.RotateTransform(label.rot);
                         g.DrawString(label.text, fnt, brush, rect, strFmt);
                         // Each draw saves and restores the graphics state so the translate and
                         // rotate do not build up across captions.
-                        g.Restore(nt);
+                        g.Restore(state);
                     }
 
                     brush.Color = label.color;
-                    nt = g.Save();
+                    state = g.Save();
                     g.TranslateTransform(label.pos.X, label.pos.Y);
                     g.RotateTransform(label.rot);
                     g.DrawString(label.text, fnt, brush, rect, strFmt);
-                    g.Restore(nt);
+                    g.Restore(state);
                 }
                 strFmt.Dispose();
             }
