@@ -31,7 +31,7 @@ namespace NCharts
             get { return m_bIsDragging; }
         }
 
-        // furled, m_prefferedHeight is kept ...
+        // furled, m_preferredHeight is kept ...
         private bool m_isFurled = false;
         public bool IsFurled
         {
